@@ -1,0 +1,12 @@
+using System;
+using ToastNotificationsLib;
+
+var toasts = new ToastNotificationWrapper();
+toasts.SetCallbacks(
+    new Action<int, EventArgs>((eventType, e) => Console.WriteLine("activated " + eventType)),
+    new Action<object, EventArgs>((sender, e) => Console.WriteLine("dismissed")),
+    new Action<int, EventArgs>((eventType, e) => Console.WriteLine("failed " + eventType)));
+
+toasts.ShowNotification("Build finished", "All projects built.", false, 1);
+toasts.ShowNotification("Download ready", "report.pdf is saved.", true, 2);
+toasts.ShowNotification("Backup failed", "The backup disk is full.", false, 3);
