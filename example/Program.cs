@@ -4,7 +4,7 @@ using ToastNotificationsLib;
 var toasts = new ToastNotificationWrapper();
 toasts.SetCallbacks(
     new Action<int, EventArgs>((eventType, e) => Console.WriteLine("activated " + eventType)),
-    new Action<object, EventArgs>((sender, e) => Console.WriteLine("dismissed")),
+    new Action<int, EventArgs>((eventType, e) => Console.WriteLine("dismissed " + eventType)),
     new Action<int, EventArgs>((eventType, e) => Console.WriteLine("failed " + eventType)));
 
 toasts.ShowNotification("Build finished", "All projects built.", false, 1);

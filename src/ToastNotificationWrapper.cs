@@ -67,13 +67,15 @@ namespace ToastNotificationsLib
 
         private void toast_Dismissed(ToastNotification sender, ToastDismissedEventArgs args)
         {
-            // The entry is removed before the callback here, and the dismissed callback is passed
-            // a new object rather than the event number.
-            _toastToEventType.Remove(_toastToEventType.Find(t => t.Toast.Content == sender.Content));
+            // The entry is removed before the callback here; like the other callbacks, the
+            // dismissed callback gets the event number, or -1 if nothing matches.
+            var toastToEventType = _toastToEventType.Find(t => t.Toast.Content == sender.Content);
+            _toastToEventType.Remove(toastToEventType);
 
             if (_toastDismissed != null)
             {
-                _toastDismissed.DynamicInvoke(new Object(), new EventArgs());
+                var eventType = toastToEventType == null ? -1 : toastToEventType.EventType;
+                _toastDismissed.DynamicInvoke(eventType, new EventArgs());
             }
         }
 

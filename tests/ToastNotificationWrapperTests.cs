@@ -20,7 +20,7 @@ namespace ToastNotificationsLib.Tests
             {
                 wrapper.SetCallbacks(
                     new Action<int, EventArgs>((eventType, e) => _calls.Add("activated " + eventType)),
-                    new Action<object, EventArgs>((sender, e) => _calls.Add("dismissed")),
+                    new Action<int, EventArgs>((eventType, e) => _calls.Add("dismissed " + eventType)),
                     new Action<int, EventArgs>((eventType, e) => _calls.Add("failed " + eventType)));
             }
             return wrapper;
@@ -50,7 +50,7 @@ namespace ToastNotificationsLib.Tests
             wrapper.ShowNotification("Two", "Second", false, 8);
             wrapper.ShowNotification("Three", "Third", false, 9);
 
-            Assert.Equal(new[] { "activated 7", "dismissed", "failed 9" }, _calls);
+            Assert.Equal(new[] { "activated 7", "dismissed 8", "failed 9" }, _calls);
         }
 
         [Fact]
